@@ -1,0 +1,52 @@
+using System;
+using System.Windows.Forms;
+
+namespace Quavavan.CoreServices
+{
+    /// <summary>
+    /// Children are stored under formName.ControlName, so two instances on one form keep separate
+    /// settings only if their Names differ.
+    /// </summary>
+    public class PersistableUserControl : UserControl, IPersistableControl
+    {
+        public PersistableUserControl()
+            : base()
+        {
+        }
+
+        #region IPersistableControl Members
+
+        public virtual void SaveControl(string formName, PersistenceManager persistManager)
+        {
+            foreach (Control ctrl in Controls)
+            {
+                if (ctrl is IPersistableControl)
+                {
+                    ((IPersistableControl)ctrl).SaveControl(string.Format("{0}.{1}", formName, Name), persistManager);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A NullReferenceException from a child ends the loop silently; other exceptions
+        /// propagate.
+        /// </summary>
+        public virtual void RestoreControl(string formName, PersistenceManager persistManager)
+        {
+            try
+            {
+                foreach (Control ctrl in Controls)
+                {
+                    if (ctrl is IPersistableControl)
+                    {
+                        ((IPersistableControl)ctrl).RestoreControl(string.Format("{0}.{1}", formName, Name), persistManager);
+                    }
+                }
+            }
+            catch (System.NullReferenceException)
+            {
+            }
+        }
+        #endregion
+    }
+}
