@@ -1,0 +1,9 @@
+namespace Quavavan.CoreServices
+{
+    public enum CellJustification
+    {
+        Left,
+        Center,
+        Right
+    }
+}

@@ -1,0 +1,5 @@
+namespace Quavavan.CoreServices
+{
+    public delegate void Listener<EventArgsType>(object sender, EventArgsType args)
+        where EventArgsType : DispatcherEventArgs;
+}
