@@ -7,10 +7,9 @@ namespace Quavavan.CoreServices
 
 
     /// <summary>
-    /// It derives from Panel, not TableLayoutPanel, and only adds its Name to the prefix given to
-    /// persistable children.
+    /// Only adds its Name to the prefix given to persistable children.
     /// </summary>
-    public class PersistableTableLayoutPanel : Panel, IPersistableControl
+    public class PersistableTableLayoutPanel : TableLayoutPanel, IPersistableControl
     {
         public PersistableTableLayoutPanel()
             : base()

@@ -184,10 +184,9 @@ namespace Quavavan.CoreServices
         /// </summary>
         public void ReadProperty(string formName, string controlName, string propertyName, ref bool value)
         {
-            int intValue = 0;
+            // Starts from the value passed in, which stays when nothing is stored.
+            int intValue = value ? 1 : 0;
             ReadProperty(formName, controlName, propertyName, ref intValue);
-            // Reads with a default of 0, so a missing value gives false whatever value the caller
-            // passed in.
             value = (intValue != 0) ? true : false;
         }
 
