@@ -10,7 +10,7 @@ namespace Quavavan.CoreServices
     {
         public LoggedException()
         {
-            QuavavanEventLog.LogEvent(Message, StackTrace);
+            QuavavanEventLog.LogEvent(Message, Environment.StackTrace);
         }
 
         public LoggedException(string message)
@@ -18,7 +18,7 @@ namespace Quavavan.CoreServices
         {
             try
             {
-                QuavavanEventLog.LogEvent(message, StackTrace);
+                QuavavanEventLog.LogEvent(message, Environment.StackTrace);
             }
             catch (Exception)
             {
@@ -36,7 +36,7 @@ namespace Quavavan.CoreServices
                 if (ex != null)
                     sDetails = string.Format("{0}\r\n{1}\r\n", message, ex.ToString());
 
-                QuavavanEventLog.LogEvent(sDetails, StackTrace);
+                QuavavanEventLog.LogEvent(sDetails, Environment.StackTrace);
             }
             catch (Exception)
             {
