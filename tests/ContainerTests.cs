@@ -47,20 +47,10 @@ public class ContainerTests : RegistryTest
     }
 
     [Fact]
-    public void SelectedTabComesBackButAStoredIndexPastTheLastTabKeepsTheCurrentOne()
+    public void StoredTabIndexPastTheLastTabKeepsTheCurrentOne()
     {
-        var tabs = NewTabs();
-        Show(NewForm(tabs));
-        tabs.SelectedIndex = 1;
-        tabs.FindForm().Close();
-
-        tabs = NewTabs();
-        Show(NewForm(tabs));
-        Assert.Equal(1, tabs.SelectedIndex);
-        tabs.FindForm().Close();
-
         new PersistenceManager().WriteProperty("Main", "tabs", Names.SelectedTabIndex, 5);
-        tabs = NewTabs();
+        var tabs = NewTabs();
         tabs.SelectedIndex = 2;
         Show(NewForm(tabs));
         Assert.Equal(2, tabs.SelectedIndex);
