@@ -199,7 +199,8 @@ namespace Quavavan.CoreServices
             }
 
             Font oldFont = c.Font;
-            c.Font = new Font(SystemFonts.MessageBoxFont.FontFamily.Name, oldFont.Size, oldFont.Style);
+            using (Font systemFont = SystemFonts.MessageBoxFont)
+                c.Font = new Font(systemFont.FontFamily.Name, oldFont.Size, oldFont.Style);
         }
     }
 }

@@ -31,8 +31,8 @@ namespace Quavavan.CoreServices
 
         public void Write(string fieldName, string value)
         {
-            RegistryKey profileKey = SubKey;
-            profileKey.SetValue(fieldName, value);
+            using (RegistryKey profileKey = SubKey)
+                profileKey.SetValue(fieldName, value);
         }
 
         public void Write(string fieldName, Rectangle rect)
@@ -45,8 +45,8 @@ namespace Quavavan.CoreServices
 
         public string ReadString(string fieldName, string defaultValue)
         {
-            RegistryKey profileKey = SubKey;
-            return (string)profileKey.GetValue(fieldName, defaultValue);
+            using (RegistryKey profileKey = SubKey)
+                return (string)profileKey.GetValue(fieldName, defaultValue);
         }
 
         /// <summary>
@@ -54,14 +54,14 @@ namespace Quavavan.CoreServices
         /// </summary>
         public int ReadInt(string fieldName, int defaultValue)
         {
-            RegistryKey profileKey = SubKey;
-            return (int)profileKey.GetValue(fieldName, defaultValue);
+            using (RegistryKey profileKey = SubKey)
+                return (int)profileKey.GetValue(fieldName, defaultValue);
         }
 
         public void Write(string fieldName, int value)
         {
-            RegistryKey profileKey = SubKey;
-            profileKey.SetValue(fieldName, value);
+            using (RegistryKey profileKey = SubKey)
+                profileKey.SetValue(fieldName, value);
         }
 
         public RegistryKey SubKey

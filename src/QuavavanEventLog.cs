@@ -14,8 +14,8 @@ namespace Quavavan.CoreServices
             try
             {
                 // make sure we have an event log entry
-                EventLog evLog = new EventLog("Application", Environment.MachineName, "Quavavan");
-                evLog.WriteEntry(eventText, EventLogEntryType.Error);
+                using (EventLog evLog = new EventLog("Application", Environment.MachineName, "Quavavan"))
+                    evLog.WriteEntry(eventText, EventLogEntryType.Error);
             }
             catch (Exception)
             {
@@ -28,10 +28,12 @@ namespace Quavavan.CoreServices
             try
             {
                 // make sure we have an event log entry
-                EventLog evLog = new EventLog("Application", Environment.MachineName, "Quavavan");
-                // The stack trace goes on a new line after the text.
-                string eventEntryText = string.Format("{0}\r\n{1}", eventText, stackTrace);
-                evLog.WriteEntry(eventEntryText, EventLogEntryType.Error);
+                using (EventLog evLog = new EventLog("Application", Environment.MachineName, "Quavavan"))
+                {
+                    // The stack trace goes on a new line after the text.
+                    string eventEntryText = string.Format("{0}\r\n{1}", eventText, stackTrace);
+                    evLog.WriteEntry(eventEntryText, EventLogEntryType.Error);
+                }
             }
             catch (Exception)
             {
