@@ -39,12 +39,12 @@ namespace Quavavan.CoreServices
         /// </summary>
         public static bool IsKeyDown(Keys key)
         {
-            return (1 == ((int)GetKeyState(key) & 1));
+            return ((GetKeyState(key) & KeyStates.Down) == KeyStates.Down);
         }
 
         public static bool IsKeyToggled(Keys key)
         {
-            return (2 == ((int)GetKeyState(key) & 2));
+            return ((GetKeyState(key) & KeyStates.Toggled) == KeyStates.Toggled);
         }
         #endregion
     }

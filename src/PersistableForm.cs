@@ -61,8 +61,7 @@ namespace Quavavan.CoreServices
 
                 // First just get the persisted bounds
                 persistenceManager.ReadProperty(formName, "Form", Names.Bounds, ref bounds);
-                // Zero is FormWindowState.Normal, used when nothing was stored.
-                int windowState = 0;
+                int windowState = (int)FormWindowState.Normal;
                 persistenceManager.ReadProperty(formName, "Form", Names.WindowState, ref windowState);
                 if (windowState != (int)FormWindowState.Normal)
                 {
@@ -156,8 +155,7 @@ namespace Quavavan.CoreServices
                 if (persistLocationOnly) bounds.Size = minimumSize;
 
                 DesktopBounds = bounds;
-                // Value 1 is FormWindowState.Minimized.
-                if (windowState == 1)
+                if (windowState == (int)FormWindowState.Minimized)
                 {
                     // Don't persist as minimized because 1.5
                     // runs into all kind of problems with modal dialogs, etc. and
