@@ -70,7 +70,6 @@ namespace Quavavan.CoreServices
                     colData = (ColumnData)hdr.Tag;
 
                     tempValue = colData.RestoreWidth;
-                    tempValue = colData.RestoreWidth;
                     persistManager.ReadProperty(formName, Name + "_" + hdr.Name, Names.ColumnSavedWidth, ref tempValue);
                     colData.RestoreWidth = tempValue;
 
