@@ -75,8 +75,8 @@ namespace Quavavan.CoreServices
 
                 // First find out which screen holds the window
                 Rectangle currentScreenRectangle = Screen.GetWorkingArea(this);
-                Rectangle firstScreenRectangle = Screen.GetWorkingArea(this);
-                Rectangle bestScreenRectangle = Screen.GetWorkingArea(this);
+                Rectangle bottomRightScreenRectangle = Screen.GetWorkingArea(this);
+                Rectangle topRightScreenRectangle = Screen.GetWorkingArea(this);
 
                 Screen[] screens = Screen.AllScreens;
                 int upperBound = screens.GetUpperBound(0);
@@ -109,7 +109,7 @@ namespace Quavavan.CoreServices
                     {
                         // right bottom point contained within screen
                         bottomRightMonitor = true;
-                        firstScreenRectangle = currentScreenRectangle; // best we can do is leave it here
+                        bottomRightScreenRectangle = currentScreenRectangle; // best we can do is leave it here
                     }
                     if ((testX >= currentScreenRectangle.X) &&
                         (testX < (currentScreenRectangle.X + currentScreenRectangle.Width)) &&
@@ -117,7 +117,7 @@ namespace Quavavan.CoreServices
                         (bounds.Y < (currentScreenRectangle.Y + currentScreenRectangle.Height)))
                     {
                         // right top point contained within screen
-                        bestScreenRectangle = currentScreenRectangle;
+                        topRightScreenRectangle = currentScreenRectangle;
                     }
                 }
 
@@ -126,11 +126,11 @@ namespace Quavavan.CoreServices
                 {
                     if (bottomRightMonitor)
                     {
-                        currentScreenRectangle = firstScreenRectangle;
+                        currentScreenRectangle = bottomRightScreenRectangle;
                     }
                     else
                     {
-                        currentScreenRectangle = bestScreenRectangle;
+                        currentScreenRectangle = topRightScreenRectangle;
                     }
                 }
 
