@@ -12,11 +12,11 @@ namespace Quavavan.CoreServices.ExtensionMethods
         /// <summary>
         /// Duplicates are judged by the collection's own Contains, so its equality rule decides.
         /// </summary>
-        public static void AddUnique<T>(this ICollection<T> collection, T valueType)
+        public static void AddUnique<T>(this ICollection<T> collection, T value)
         {
-            if (!collection.Contains(valueType))
+            if (!collection.Contains(value))
             {
-                collection.Add(valueType);
+                collection.Add(value);
             }
         }
 
