@@ -57,7 +57,7 @@ namespace Quavavan.CoreServices
                 Size minimumSize = this.Size;
 
                 // Pick up at least the designer size
-                Rectangle bounds = new Rectangle(this.Bounds.Location, this.Bounds.Size);
+                Rectangle bounds = this.Bounds;
 
                 // First just get the persisted bounds
                 persistenceManager.ReadProperty(formName, "Form", Names.Bounds, ref bounds);

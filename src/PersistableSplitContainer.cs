@@ -31,9 +31,9 @@ namespace Quavavan.CoreServices
             Size panel2Size = new Size(0, 0);
 
             if (Panel1.Controls.Count > 0)
-                panel1Size = (Panel1.Controls[0]).MinimumSize;
+                panel1Size = Panel1.Controls[0].MinimumSize;
             if (Panel2.Controls.Count > 0)
-                panel2Size = (Panel2.Controls[0]).MinimumSize;
+                panel2Size = Panel2.Controls[0].MinimumSize;
 
             if (Orientation == Orientation.Vertical)
             {
